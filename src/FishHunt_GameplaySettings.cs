@@ -23,9 +23,6 @@ public class FishHunt_GameplaySettings : BaseGameplaySettings
     public float otterSFXSwimInterval = 0.2f;
 
 
-    /// <summary>
-    /// This header repeats the Otter title but the field below is the fish swim sound interval.
-    /// </summary>
-    [Header("Otter Settings")]
+    [Header("Fish Settings")]
     public float fishSFXSwimInterval = 0.5f;
 }

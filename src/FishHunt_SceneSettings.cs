@@ -2,8 +2,7 @@ using UnityEngine;
 using GGJ22.Audio;
 
 /// <summary>
-/// Scene references for fish mode; note the otter sound sits under the Owl header and the owl sound
-/// under Otter.
+/// Scene references for fish mode.
 /// </summary>
 public class FishHunt_SceneSettings : BaseSceneSettings
 {
@@ -11,11 +10,11 @@ public class FishHunt_SceneSettings : BaseSceneSettings
     public Transform owlTransform;
     public Transform owlSightTransform;
     public Transform owlSightLookatTransform;
-    public SFXObject otterSFXObject;
+    public SFXObject owlSFXObject;
 
     [Header("Otter")]
     public Transform otterTransform;
     public SpriteRenderer otterSpriteRenderer;
-    public SFXObject owlSFXObject;
+    public SFXObject otterSFXObject;
     public Animator otterAnimator;
 }

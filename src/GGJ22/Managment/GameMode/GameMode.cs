@@ -1,0 +1,8 @@
+namespace GGJ22.Managment.GameMode
+{
+    public enum GameMode
+    {
+        MouseHunt,
+        FishHunt,
+    }
+}

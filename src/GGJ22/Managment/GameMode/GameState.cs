@@ -1,0 +1,9 @@
+namespace GGJ22.Managment.GameMode
+{
+    public enum GameState
+    {
+        Init,
+        Game,
+        End,
+    }
+}
