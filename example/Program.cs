@@ -49,7 +49,7 @@ while ( !Application.quitRequested && ( line = System.Console.ReadLine() ) != nu
             break;
 
         default:
-            System.Console.WriteLine( "commands: frames N, press Fire1|Submit|Cancel, axis Horizontal|Vertical VALUE, hover [NAME], click NAME, gizmos" );
+            System.Console.WriteLine( "commands: frames N, press BUTTON, axis NAME VALUE, hover [NAME], click NAME, gizmos" );
             break;
     }
     Show();
@@ -59,12 +59,15 @@ static void Show()
 {
     var canvases = Object.FindObjectsOfType<Canvas>().Where( canvas => canvas.enabled ).Select( canvas => canvas.gameObject.name );
     System.Console.WriteLine( $"scene {Scenes.current}, selected: {EventSystem.current.currentSelectedGameObject?.name}, canvases on: {string.Join( " ", canvases )}" );
+    var landingPage = Object.FindObjectOfType<LandingPageAnimator>();
     var uiManager = Object.FindObjectOfType<UIManager>();
-    if ( uiManager != null )
+    if ( landingPage != null )
     {
-        System.Console.WriteLine( $"  state {uiManager.gameStatistics.gameState}, score {uiManager.scoreText.text}, time {uiManager.timeImage.fillAmount:0.00}, controls hint {uiManager.inputInfo.alpha:0.00}" );
+        System.Console.WriteLine( $"  animator speed owl {landingPage.owlAnimator.speed}, otter {landingPage.otterAnimator.speed}; overlay alpha {landingPage.overlay.color.a:0.00}" );
+        return;
     }
-    if ( uiManager != null && uiManager.summaryPanel.enabled )
+    System.Console.WriteLine( $"  state {uiManager.gameStatistics.gameState}, score {uiManager.scoreText.text}, time {uiManager.timeImage.fillAmount:0.00}, controls hint {uiManager.inputInfo.alpha:0.00}, camera size {Camera.main.orthographicSize}" );
+    if ( uiManager.summaryPanel.enabled )
     {
         System.Console.WriteLine( $"  summary: {uiManager.summaryScoreText.text} | {uiManager.summaryFoodInfoText.text.Replace( "\r\n", " " )}" );
     }

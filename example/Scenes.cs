@@ -113,8 +113,7 @@ public static class Scenes
         sceneSettings.camera = cameraAdjuster.camera;
         Fill( sceneSettings );
 
-        // The panels start hidden. The UIManager updates before the GameController, so it sees the
-        // Init state of each round.
+        // The UIManager updates before the GameController, so it sees each round's Init.
         var gameStatistics = ScriptableObject.CreateInstance<GameStatistics>();
         var sceneLoader = Add<SceneLoader>( "SceneLoader" );
         var uiManager = Add<UIManager>( "UIManager" );

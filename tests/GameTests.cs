@@ -73,7 +73,9 @@ public class GameTests
         foreach ( var owlFirst in new[] { true, false } )
         {
             var landingPage = Load<LandingPageAnimator>( 0 );
-            Click( owlFirst ? landingPage.owlButton : landingPage.otterButton );
+            EventSystem.current.SetSelectedGameObject( ( owlFirst ? landingPage.owlButton : landingPage.otterButton ).gameObject );
+            Input.Press( "Submit" );
+            Engine.Step( 0.1f );
             Click( owlFirst ? landingPage.otterButton : landingPage.owlButton );
             Run( 0.1f );
             Assert.Equal( owlFirst ? GameMode.MouseHunt : GameMode.FishHunt, Object.FindObjectOfType<GameController>().gameMode );

@@ -14,7 +14,7 @@ public static class Engine
 
     public static void Wake()
     {
-        var behaviours = Behaviours().Where( behaviour => !behaviour.awoken ).ToList();
+        var behaviours = Object.FindObjectsOfType<MonoBehaviour>().Where( behaviour => !behaviour.awoken ).ToList();
         behaviours.ForEach( behaviour => behaviour.awoken = true );
         behaviours.ForEach( behaviour => Call( behaviour, "Awake" ) );
         behaviours.ForEach( behaviour => Call( behaviour, "Start" ) );
@@ -24,7 +24,7 @@ public static class Engine
     {
         Time.deltaTime = deltaTime;
         Wake();
-        foreach ( var behaviour in Behaviours().Where( behaviour => behaviour.enabled && objects.Contains( behaviour.gameObject ) ) )
+        foreach ( var behaviour in Object.FindObjectsOfType<MonoBehaviour>().Where( behaviour => behaviour.enabled && objects.Contains( behaviour.gameObject ) ) )
         {
             Call( behaviour, "Update" );
         }
@@ -33,8 +33,6 @@ public static class Engine
     }
 
     public static void Call( Component component, string method ) => component.GetType().GetMethod( method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, System.Type.EmptyTypes )?.Invoke( component, null );
-
-    private static List<MonoBehaviour> Behaviours() => Object.FindObjectsOfType<MonoBehaviour>().ToList();
 
 }
 
@@ -51,7 +49,7 @@ public class Object
     public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
     public static T[] FindObjectsOfType<T>() where T : Object => Engine.objects.SelectMany( gameObject => gameObject.components ).OfType<T>().ToArray();
 
-    // Copies the game's fields; references to the original's parts point at the clone's.
+    // Copies the components' fields; references to the original's parts point at the clone's.
     public static GameObject Instantiate( GameObject original, Transform parent )
     {
         var clone = new GameObject( original.name + "(Clone)" );
@@ -62,9 +60,9 @@ public class Object
         }
         foreach ( var component in original.components )
         {
-            for ( var type = component.GetType(); type.Assembly != typeof(Object).Assembly; type = type.BaseType )
+            for ( var type = component.GetType(); type != typeof(Component); type = type.BaseType )
             {
-                foreach ( var field in type.GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
+                foreach ( var field in type.GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ).Where( field => !field.IsInitOnly ) )
                 {
                     var value = field.GetValue( component );
                     field.SetValue( clones[component], value != null && clones.TryGetValue( value, out var cloned ) ? cloned : value );
