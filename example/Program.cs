@@ -17,7 +17,7 @@ Show();
 string line;
 while ( !Application.quitRequested && ( line = System.Console.ReadLine() ) != null )
 {
-    var words = line.Split( ' ', System.StringSplitOptions.RemoveEmptyEntries ).Append( "" ).Append( "" ).ToArray();
+    var words = line.Split( ' ', System.StringSplitOptions.RemoveEmptyEntries ).Append( "" ).ToArray();
     var target = GameObject.Find( words[1] );
     switch ( words[0] )
     {
@@ -54,6 +54,7 @@ while ( !Application.quitRequested && ( line = System.Console.ReadLine() ) != nu
     }
     Show();
 }
+System.Console.WriteLine( Application.quitRequested ? "the game quit" : "input ended" );
 
 static void Show()
 {

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using GGJ22.Managment;
 using GGJ22.Managment.GameMode;
@@ -236,7 +235,7 @@ public class GameTests
     public void EditorGizmos()
     {
         var console = System.Console.Out;
-        var output = new StringWriter();
+        var output = new System.IO.StringWriter();
         System.Console.SetOut( output );
         Engine.Call( Load<GameController>( 1 ), "OnDrawGizmos" );
         System.Console.SetOut( console );

@@ -11,7 +11,7 @@ public static class Time
 
 }
 
-// Set by the host: a pressed button is down for the next frame, an axis holds until changed.
+// Set by the host: a press lasts one frame, an axis holds.
 public static class Input
 {
 

@@ -5,8 +5,7 @@ namespace GGJ22.Managment.GameMode
 {
 
     /// <summary>
-    /// The player is the owl, attacking along a fixed path; the otter walks between the prey
-    /// locations and scares mice off.
+    /// The player's owl dives along its path onto mice; the otter walks about and scares them off.
     /// </summary>
     public class MouseHuntGameMode : BaseGameMode
     {
