@@ -36,7 +36,7 @@ public static class Scenes
         Engine.Wake();
     }
 
-    // One frame of 1/30 s, then the scene that the frame asked for.
+    // One frame of 1/30 s, then the scene it asked for.
     public static void Frame()
     {
         Engine.Step( 1.0f / 30.0f );

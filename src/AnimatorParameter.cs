@@ -30,11 +30,12 @@ public class AnimatorParameter : MonoBehaviour
 
     public void OnAnimationEnd()
     {
-        // The callback is cleared after running so repeated animation events fire it only once.
+        // The callback is cleared before running so repeated animation events fire it only once.
         if ( callback != null )
         {
-            callback();
+            var onEnd = callback;
             callback = null;
+            onEnd();
         }
     }
 

@@ -225,9 +225,9 @@ public class GameTests
         var animator = animatorParameter.gameObject.AddComponent<Animator>();
         Run( 0.1f );
         var calls = 0;
-        animatorParameter.SetTrigger( "Attack", () => ++calls );
-        animatorParameter.OnAnimationEnd();
-        animatorParameter.OnAnimationEnd();
+        animatorParameter.SetTrigger( "Attack", () => animatorParameter.SetTrigger( "Return", () => ++calls ) );
+        for ( var end = 0; end < 3; ++end )
+            animatorParameter.OnAnimationEnd();
         Assert.Equal( ( 1.0f, 1 ), ( animator.GetFloat( "Attack" ), calls ) );
     }
 
