@@ -31,8 +31,7 @@ public class LandingPageAnimator : MonoBehaviour
         // The fade-in from black runs only in builds.
         if ( !Application.isEditor )
         {
-            var color = new Color( overlay.color.r, overlay.color.g, overlay.color.b, 1.0f );
-            overlay.color = color;
+            overlay.color = new Color( overlay.color.r, overlay.color.g, overlay.color.b, 1.0f );
             overlay.DOFade( 0.0f, 0.5f );
         }
         // Hide Info button on mobile devices.

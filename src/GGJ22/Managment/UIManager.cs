@@ -92,8 +92,7 @@ namespace GGJ22.Managment
             // Fade in from an opaque overlay in builds only.
             if ( !Application.isEditor )
             {
-                var color = new Color( overlay.color.r, overlay.color.g, overlay.color.b, 1.0f );
-                overlay.color = color;
+                overlay.color = new Color( overlay.color.r, overlay.color.g, overlay.color.b, 1.0f );
                 overlay.DOFade( 0.0f, 0.5f );
             }
 
@@ -187,7 +186,7 @@ namespace GGJ22.Managment
                     summaryScoreText.text = string.Format( "{0}", gameStatistics.score );
 
                     // Kilograms hunted, e.g. 15 prey at 0.1 make 1.5 kg.
-                    var preyCount = (float)(gameStatistics.score * gameplaySettings.preyToDayFactor);
+                    var preyCount = gameStatistics.score * gameplaySettings.preyToDayFactor;
                     // How many predators that feeds: 1.5 kg at 1 kg per day gives 1.50.
                     var foodFactor = ( gameStatistics.score*gameplaySettings.preyToDayFactor )/( gameplaySettings.foodPerDayPreditor );
 
