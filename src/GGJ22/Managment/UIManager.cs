@@ -186,25 +186,25 @@ namespace GGJ22.Managment
                     summaryScoreText.text = string.Format( "{0}", gameStatistics.score );
 
                     // Kilograms hunted, e.g. 15 prey at 0.1 make 1.5 kg.
-                    var preyCount = gameStatistics.score * gameplaySettings.preyToDayFactor;
+                    var preyWeight = gameStatistics.score * gameplaySettings.preyToDayFactor;
                     // How many predators that feeds: 1.5 kg at 1 kg per day gives 1.50.
                     var foodFactor = ( gameStatistics.score*gameplaySettings.preyToDayFactor )/( gameplaySettings.foodPerDayPreditor );
 
                     // Prey needed per predator per day: 1 / 0.1 = 10. A zero factor gives
                     // infinity.
-                    var foodAmountInDays = gameplaySettings.foodPerDayPreditor/gameplaySettings.preyToDayFactor;
+                    var preyPerDay = gameplaySettings.foodPerDayPreditor/gameplaySettings.preyToDayFactor;
 
                     // Full only when the catch covers a day's food; zero score always counts as
                     // hungry.
-                    if ( gameStatistics.score > 0 && preyCount >= gameplaySettings.foodPerDayPreditor )
+                    if ( gameStatistics.score > 0 && preyWeight >= gameplaySettings.foodPerDayPreditor )
                     {
                         summaryFoodInfoText.text = string.Format( "{2} is full with {4}kg.\r\nThat is enough for {1}x {2}!\r\n(One {2} eats ~{3}kg / {5}x {0} per day)", 
                                 gameplaySettings.preyName, 
                                 foodFactor.ToString( "0.00" ),
                                 gameplaySettings.preditorName, 
                                 gameplaySettings.foodPerDayPreditor,
-                                preyCount.ToString( "0.00" ), 
-                                foodAmountInDays.ToString( "0" )
+                                preyWeight.ToString( "0.00" ), 
+                                preyPerDay.ToString( "0" )
                         );
                     }
                     else
@@ -214,8 +214,8 @@ namespace GGJ22.Managment
                                 foodFactor.ToString( "0.00" ),
                                 gameplaySettings.preditorName,
                                 gameplaySettings.foodPerDayPreditor,
-                                preyCount.ToString( "0.00" ),
-                                foodAmountInDays.ToString( "0" )
+                                preyWeight.ToString( "0.00" ),
+                                preyPerDay.ToString( "0" )
                         );
                     }
 
