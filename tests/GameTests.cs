@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// The jobs of shared/PLAN.md, played through the start's scenes and frames.
+// The game's jobs, played through the start's scenes and frames.
 public class GameTests
 {
 
