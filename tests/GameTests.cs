@@ -227,7 +227,9 @@ public class GameTests
         var calls = 0;
         animatorParameter.SetTrigger( "Attack", () => animatorParameter.SetTrigger( "Return", () => ++calls ) );
         for ( var end = 0; end < 3; ++end )
+        {
             animatorParameter.OnAnimationEnd();
+        }
         Assert.Equal( ( 1.0f, 1 ), ( animator.GetFloat( "Attack" ), calls ) );
     }
 
