@@ -188,7 +188,7 @@ namespace GGJ22.Managment
                     // Kilograms hunted, e.g. 15 prey at 0.1 make 1.5 kg.
                     var preyWeight = gameStatistics.score * gameplaySettings.preyToDayFactor;
                     // How many predators that feeds: 1.5 kg at 1 kg per day gives 1.50.
-                    var foodFactor = ( gameStatistics.score*gameplaySettings.preyToDayFactor )/( gameplaySettings.foodPerDayPreditor );
+                    var foodFactor = preyWeight/( gameplaySettings.foodPerDayPreditor );
 
                     // Prey needed per predator per day: 1 / 0.1 = 10. A zero factor gives
                     // infinity.
